@@ -56,7 +56,15 @@ namespace SharpUtils
 
         public static Icon GetDefaultIcon()
         {
-            return Icon.ExtractAssociatedIcon(Environment.SystemDirectory + "\\csrss.exe");
+            // Where there is no csrss.exe (outside Windows), the system's application icon stands in.
+            try
+            {
+                return Icon.ExtractAssociatedIcon(Environment.SystemDirectory + "\\csrss.exe");
+            }
+            catch (FileNotFoundException)
+            {
+                return SystemIcons.Application;
+            }
         }
 
         public static Icon ExtractIcon(string path)

@@ -90,7 +90,7 @@ namespace SharpUtils
 
             // The layout is chosen by this process's bitness, so the structure definitions must
             // match what the running process receives.
-            if (SystemUtils.Is64BitsProcess(0))
+            if (ProcUtils.Is64BitsProcess(System.Diagnostics.Process.GetCurrentProcess().Id))
             {
                 // Entries follow an 8-byte count; each one starts at 8 + i *
                 // Marshal.SizeOf(SYSTEM_MODULE_X64).

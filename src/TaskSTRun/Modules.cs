@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using GraphLib;
-using ShapUtils;
 using SharpUtils;
 
 namespace TaskSTRun
