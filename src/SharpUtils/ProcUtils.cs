@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 
@@ -9,6 +10,28 @@ namespace SharpUtils
         [DllImport("kernel32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         private static extern bool IsWow64Process(IntPtr hProcess, [MarshalAs(UnmanagedType.Bool)] out bool wow64Process);
+
+        /// <summary>
+        /// Process.GetProcesses() less the processes that exited before their name could be read.
+        /// Reading it now also keeps the name for later: Mono reads it lazily, and throws once the
+        /// process is gone.
+        /// </summary>
+        public static Process[] GetProcesses()
+        {
+            List<Process> procs = new List<Process>();
+            foreach (Process p in Process.GetProcesses())
+            {
+                try
+                {
+                    string name = p.ProcessName;
+                    procs.Add(p);
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
+            return procs.ToArray();
+        }
 
         /// <summary>
         /// On a 64-bit Windows a process is 64-bit unless it runs under WOW64. When the process

@@ -18,20 +18,7 @@ namespace SharpUtils
         /// </summary>
         public static List<ProcessEx> GetProcesses()
         {
-            List<Process> all = new List<Process>();
-            foreach (Process p in Process.GetProcesses())
-            {
-                // A process that has already exited is left out. Reading its name now also keeps
-                // the name for later: Mono reads it lazily and can't once the process is gone.
-                try
-                {
-                    string name = p.ProcessName;
-                    all.Add(p);
-                }
-                catch (InvalidOperationException)
-                {
-                }
-            }
+            Process[] all = ProcUtils.GetProcesses();
             HashSet<int> pids = new HashSet<int>();
             foreach (Process p in all)
                 pids.Add(p.Id);

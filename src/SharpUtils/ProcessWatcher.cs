@@ -67,7 +67,7 @@ namespace SharpUtils
             // Runs until Stop; all callbacks run on this worker thread, not the caller's thread.
             while (true)
             {
-                Process[] newlist = Process.GetProcesses();
+                Process[] newlist = ProcUtils.GetProcesses();
 
                 // Runs after the first list is taken and before that whole list is reported as
                 // new.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using SharpUtils;
 
@@ -20,6 +21,20 @@ namespace TaskSTRun
 		public Form1()
 		{
 			InitializeComponent();
+			// Where Windows offers to go on after an exception in a window's message handling, Mono
+			// ends the program; its ListView throws one on a mouse hover while rows are added
+			// between BeginUpdate and EndUpdate. Outside Windows the exception is written out and
+			// the program goes on.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				Application.ThreadException -= WriteThreadException;
+				Application.ThreadException += WriteThreadException;
+			}
+		}
+
+		static void WriteThreadException(object sender, ThreadExceptionEventArgs e)
+		{
+			Console.Error.WriteLine(e.Exception);
 		}
 
 		void Form1_Shown(object sender, EventArgs e)
