@@ -249,7 +249,7 @@ namespace TaskSTRun
             this.listViewProcesses.UseCompatibleStateImageBehavior = false;
             this.listViewProcesses.View = System.Windows.Forms.View.Details;
             this.listViewProcesses.SelectedIndexChanged += new System.EventHandler(this.listViewProcesses_SelectedIndexChanged);
-            this.listViewProcesses.DoubleClick += new System.EventHandler(this.modulesToolStripMenuItem_Click);
+            this.listViewProcesses.DoubleClick += new System.EventHandler(this.listViewProcesses_DoubleClick);
             // 
             // columnHeader1
             // 

@@ -146,6 +146,13 @@ namespace TaskSTRun
 				procMon.ShowProcMemory(pid);
 		}
 
+		void listViewProcesses_DoubleClick(object sender, EventArgs e)
+		{
+			List<string> pids = SelectedPIDs();
+			if (pids.Count > 0)
+				procMon.ShowProcModules(Convert.ToInt32(pids[0]));
+		}
+
 		void treeViewProcesses_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
 		{
 			procMon.ShowProcModules(Convert.ToInt32(e.Node.Name));
