@@ -155,7 +155,7 @@ namespace TaskSTRun
 
 			foreach (DLLModule dll in iat.Modules)
 			{
-				ProcessModule imported = modules.Find(m => string.Equals(m.ModuleName, dll.Name, StringComparison.OrdinalIgnoreCase));
+				ProcessModule imported = GetModuleByName(dll.Name, p);
 				foreach (ExportFonction func in dll.Exported)
 				{
 					ProcessModule holder = modules.Find(m => func.Adress >= (ulong)m.BaseAddress.ToInt64() &&
