@@ -175,7 +175,10 @@ namespace TaskSTRun
 			}
 			
 			// remove it from the lv
-			DelegatesUI.LVRemoveItemByText(lv, p.Id.ToString(), true);
+			ListViewItem item = DelegatesUI.LVGetItemByText(lv, (int)ProcMonColumns.PROC_PID, p.Id.ToString());
+			if(item != null) {
+				DelegatesUI.LVRemoveItem(lv, item);
+			}
 			
 			// remove it from the tv
 			TreeNode[] nodes = DelegatesUI.TVSearch(tv, p.Id.ToString(), true);

@@ -52,8 +52,10 @@ namespace TaskSTRun.Tests
 			using (Process child = Process.Start("sleep", "30"))
 			{
 				Assert.True(UI.PumpUntil(() => UI.RowOf(processes, child.Id) != null && tree.Nodes.Find(child.Id.ToString(), true).Length == 1));
+				ListViewItem probe = processes.Items.Insert(0, child.Id + "_probe");
 				child.Kill();
 				Assert.True(UI.PumpUntil(() => UI.RowOf(processes, child.Id) == null && tree.Nodes.Find(child.Id.ToString(), true).Length == 0));
+				Assert.Contains(probe, processes.Items.Cast<ListViewItem>());
 			}
 		}
 
