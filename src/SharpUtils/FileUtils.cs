@@ -86,9 +86,9 @@ namespace SharpUtils
 
             if (ntPath.StartsWith("system32\\", StringComparison.OrdinalIgnoreCase))
             {
-                // Gives a relative system32 path a root so that it is not resolved against the
-                // current directory.
-                ntPath = @"\SystemRoot\"+ntPath;
+                // A relative system32 path lies in the Windows folder, not in the current
+                // directory.
+                ntPath = @"%SystemRoot%\"+ntPath;
             }
 
             string realPath;

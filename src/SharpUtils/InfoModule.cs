@@ -8,6 +8,7 @@ namespace SharpUtils
     public class SystemModule
     {
         private static int SystemModuleInformation = 11;
+        private static int STATUS_INFO_LENGTH_MISMATCH = unchecked((int)0xC0000004);
 
         [DllImport("ntdll")]
         private static extern int NtQuerySystemInformation(int dwInfoType, byte[] lpStructure, int dwSize, out int returnLength);
@@ -82,9 +83,10 @@ namespace SharpUtils
                 return Modules; // return empty list
 
             byte[] raw = new byte[length];
-            // The module list can grow between the two calls, and the result of this second call
-            // is not checked.
-            NtQuerySystemInformation(SystemModuleInformation, raw, raw.Length, out length);
+            // The module list can grow between the two calls; the query is then made again with the
+            // size it reports.
+            while (NtQuerySystemInformation(SystemModuleInformation, raw, raw.Length, out length) == STATUS_INFO_LENGTH_MISMATCH)
+                raw = new byte[length];
             if (length == 0)
                 return Modules;
 

@@ -25,6 +25,7 @@ namespace SharpUtils
          */
         public void Refresh()
         {
+            Root = new ProcessTreeNode();
             procs = ProcessEx.GetProcesses();
             BuildTree();
         }
@@ -39,8 +40,7 @@ namespace SharpUtils
             // no longer holds the processes.
             List<ProcessEx> procs = this.procs;
             // Each sweep attaches every process whose parent node already exists; the loop repeats
-            // until all are placed. If a parent is never found, node stays null and this loop
-            // never ends.
+            // until all are placed. A process whose parent is not in the list goes under Root.
             while (procs.Count > 0)
             {
                 for (int i = 0; i < procs.Count; i++)
@@ -77,8 +77,10 @@ namespace SharpUtils
                             node = Root;
                         } else { 
                             // A null result means the parent is not placed yet; the process stays
-                            // in the list for a later sweep.
+                            // in the list for a later sweep, unless its parent is not in the list.
                             node = Root.SearchChild(proc.parent.Id, true);
+                            if (node == null && !procs.Exists(p => p.proc.Id == proc.parent.Id))
+                                node = Root;
                         }
                     }
 

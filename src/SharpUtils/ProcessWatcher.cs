@@ -82,7 +82,11 @@ namespace SharpUtils
                 foreach (Process proc in old_procs)
                     watcher.oldProcCallback(proc, watcher.context_ptr);
 
-                // Stored only after both diffs, so each pass compares against the previous poll.
+                // Stored only after both diffs, so each pass compares against the previous poll,
+                // whose Process objects are then released.
+                if (watcher.processes != null)
+                    foreach (Process proc in watcher.processes)
+                        proc.Dispose();
                 watcher.processes = newlist;
 
                 // Lets a caller tell the initial flood of "new" processes apart from real starts.

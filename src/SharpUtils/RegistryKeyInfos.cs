@@ -199,12 +199,17 @@ namespace SharpUtils
                     rootStr = fullpath.Substring(0, i);
                     SubPath = fullpath.Substring(i + 1);
                     i = SubPath.LastIndexOf('\\');
-                    // With a single level, such as HKEY_CURRENT_USER\Software, Name and ParentPath
-                    // are not set here.
+                    // With a single level, such as HKEY_CURRENT_USER\Software, the root is the
+                    // parent.
                     if (i != -1)
                     {
                         Name = SubPath.Substring(i + 1);
                         ParentPath = rootStr + "\\" + SubPath.Substring(0, i);
+                    }
+                    else
+                    {
+                        Name = SubPath;
+                        ParentPath = rootStr;
                     }
                     // Unknown root names leave root and rootWin32 at their default values.
                     GetRootByName(rootStr);
@@ -216,16 +221,15 @@ namespace SharpUtils
         }
 
         /// <summary>
-        /// A depth_level of -1 means no limit. Child keys are opened with the default view, not
-        /// this key's View.
+        /// A depth_level of -1 means no limit. Child keys are opened with this key's View.
         /// </summary>
         public void BuildSubTree(int depth_level)
         {
             this.subtree = new List<RegistryKeyInfos>();
             foreach (String subkey in this.subkeys)
             {
-                RegistryKeyInfos childObj = new RegistryKeyInfos(Path + "\\" + subkey);
-                childObj.BuildSubTree(depth_level, 0);
+                RegistryKeyInfos childObj = new RegistryKeyInfos(Path + "\\" + subkey, View == RegSAM.WOW64_32Key);
+                childObj.BuildSubTree(depth_level, 1);
                 this.subtree.Add(childObj);
             }
         }
@@ -257,11 +261,11 @@ namespace SharpUtils
                 {
                     Key.DeleteValue(name);
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    // Rethrowing this way resets the stack trace, and CloseKey is skipped so the
-                    // key stays open.
-                    throw e;
+                    // The key is closed before the error goes on to the caller.
+                    CloseKey();
+                    throw;
                 }
                 CloseKey();
             }
@@ -274,9 +278,10 @@ namespace SharpUtils
                 {
                     Key.SetValue(name, newdata);
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    throw e;
+                    CloseKey();
+                    throw;
                 }
                 CloseKey();
             }
@@ -421,7 +426,7 @@ namespace SharpUtils
             foreach (string subkey in this.subkeys)
             {
                 // Each child is read from the registry now, so deep trees cost one open per key.
-                RegistryKeyInfos childObj = new RegistryKeyInfos(Path + "\\" + subkey);
+                RegistryKeyInfos childObj = new RegistryKeyInfos(Path + "\\" + subkey, View == RegSAM.WOW64_32Key);
                 childObj.BuildSubTree(depth_level, current_level + 1);
                 this.subtree.Add(childObj);
             }
@@ -441,14 +446,13 @@ namespace SharpUtils
         }
         private Object GetInfos(REG_INFOS infos)
         {
-            // Opens through the Win32 root handle with the default view, which can differ from
-            // View.
+            // Opens through the Win32 root handle with this key's View.
             IntPtr key_ptr = new IntPtr();
             Object result = null;
 
             try
             {
-                if (RegistryKeyInfos.RegOpenKeyEx(this.rootWin32, this.SubPath, 0, RegSAM.QueryValue, out key_ptr) == 0)
+                if (RegistryKeyInfos.RegOpenKeyEx(this.rootWin32, this.SubPath, 0, RegSAM.QueryValue | this.View, out key_ptr) == 0)
                 {
                     UInt32 numSubKeys = 0;
                     UInt32 numValues = 0;
@@ -519,6 +523,7 @@ namespace SharpUtils
         }
         private bool OpenKey(bool min_rights)
         {
+            this.Key = null;
             try
             {   
                 System.Reflection.FieldInfo hkfield = RegistryKeyInfos.GetHkeyField();
@@ -550,8 +555,6 @@ namespace SharpUtils
                     }
                 }
 
-                // If the open fails, a key from an earlier call can still be set, so this can
-                // report success.
                 return this.Key != null;
             }
             catch (Exception)

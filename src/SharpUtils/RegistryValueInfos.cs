@@ -52,12 +52,11 @@ namespace SharpUtils
             return (this == other);
         }
         /// <summary>
-        /// Uses the reference hash, which does not match the value-based Equals; equal objects can
-        /// hash differently.
+        /// Built from what Equals compares, so equal objects hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (name + "\0" + kind + "\0" + GetStringifiedData()).GetHashCode();
         }
         public RegistryValueInfos()
         {

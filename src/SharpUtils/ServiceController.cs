@@ -192,13 +192,13 @@ namespace SharpUtils
         }
 
         /*
-         * Get specific key value via win32 local machine registry
+         * Get specific key value via the win32 registry of the service's machine
          */
         public ServiceManager.StartEnum GetServiceStartMode()
         {
-            // If the read fails, GetServiceValue returns a string, and this cast then throws
-            // InvalidCastException.
-            return (ServiceManager.StartEnum)GetServiceValue("Start");
+            // If the read fails, GetServiceValue returns a string or null: the mode is unknown.
+            object start = GetServiceValue("Start");
+            return start is int ? (ServiceManager.StartEnum)start : ServiceManager.StartEnum.START_UNKNOWN;
         }
         public bool SetServiceStartMode(ServiceManager.StartEnum newValue)
         {
@@ -216,11 +216,15 @@ namespace SharpUtils
             object retVal;
             try
             {
+                if (MachineName != ".")
+                    localMachine = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, MachineName);
                 // A missing service key makes OpenSubKey return null, which then throws and
                 // reaches the catch.
                 RegistryKey key = localMachine.OpenSubKey(keyName);
                 retVal = key.GetValue(value);
                 key.Close();
+                if (localMachine != Registry.LocalMachine)
+                    localMachine.Close();
             }
             catch (Exception)
             {
@@ -238,9 +242,13 @@ namespace SharpUtils
             {
                 // Needs write access to HKLM; any failure gives false, which the StartMode setter
                 // turns into an exception.
+                if (MachineName != ".")
+                    localMachine = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, MachineName);
                 RegistryKey key = localMachine.OpenSubKey(keyName, true);
                 key.SetValue(value, newValue);
                 key.Close();
+                if (localMachine != Registry.LocalMachine)
+                    localMachine.Close();
                 return true;
             }
             catch (Exception)

@@ -85,8 +85,13 @@ namespace SharpUtils
 
                     break;
                 case ColumnType.COL_HEXINTEGER:
+                    // Cells such as "[0x1A]" have no leading zeros, so the longer text is the larger
+                    // number; texts of one length compare by their character codes.
                     if (x.GetType() == typeof(ListViewItem))
-                        return defaultComparer.Compare(ConvertToHex(((ListViewItem)x).SubItems[column].Text), ConvertToHex(((ListViewItem)y).SubItems[column].Text));
+                    {
+                        string hexX = ConvertToHex(((ListViewItem)x).SubItems[column].Text), hexY = ConvertToHex(((ListViewItem)y).SubItems[column].Text);
+                        return hexX.Length != hexY.Length ? hexX.Length.CompareTo(hexY.Length) : defaultComparer.Compare(hexX, hexY);
+                    }
 
                     break;
             }
@@ -96,7 +101,7 @@ namespace SharpUtils
 
         /// <summary>
         /// Turns each character into at least two lowercase hex digits of its code, e.g. "A1" gives
-        /// "4131", so hex columns sort by the text's character codes compared as strings.
+        /// "4131", so hex texts of one length sort by their character codes.
         /// </summary>
         string ConvertToHex(string asciiString)
         {

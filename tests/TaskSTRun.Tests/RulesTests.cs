@@ -64,8 +64,9 @@ namespace TaskSTRun.Tests
 			// "9" < "10" as integers, but not as text
 			Assert.Equal(-1, Compare(UISorting.ColumnType.COL_INTEGER, 1, true, new[] { "a", "9" }, new[] { "b", "10" }));
 			Assert.Equal(1, Compare(UISorting.ColumnType.COL_STRING, 1, true, new[] { "a", "9" }, new[] { "b", "10" }));
-			// hex columns compare the character codes of the text
-			Assert.Equal(-1, Compare(UISorting.ColumnType.COL_HEXINTEGER, 1, true, new[] { "a", "[0x1000]" }, new[] { "b", "[0x200]" }));
+			// hex columns compare the numbers, whatever their digit counts
+			Assert.Equal(1, Compare(UISorting.ColumnType.COL_HEXINTEGER, 1, true, new[] { "a", "[0x1000]" }, new[] { "b", "[0x200]" }));
+			Assert.Equal(-1, Compare(UISorting.ColumnType.COL_HEXINTEGER, 1, true, new[] { "a", "[0x9]" }, new[] { "b", "[0x1A]" }));
 		}
 
 		[Fact]
@@ -141,6 +142,9 @@ namespace TaskSTRun.Tests
 			Assert.Equal(@"Software\Microsoft\Windows\CurrentVersion\Run", key.SubPath);
 			Assert.Equal("Run", key.Name);
 			Assert.Equal(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\CurrentVersion", key.ParentPath);
+			RegistryKeyInfos firstLevel = new RegistryKeyInfos(@"HKEY_CURRENT_USER\Software", false);
+			Assert.Equal("Software", firstLevel.Name);
+			Assert.Equal("HKEY_CURRENT_USER", firstLevel.ParentPath);
 		}
 	}
 
@@ -198,6 +202,13 @@ namespace TaskSTRun.Tests
 		}
 
 		[Fact]
+		public void ARelativeSystem32PathLiesInTheWindowsFolder()
+		{
+			Environment.SetEnvironmentVariable("SystemRoot", @"C:\WINDOWS");
+			Assert.EndsWith(@"c:\windows\system32\drivers\acpi.sys", FileUtils.ExpandPath(@"\??\System32\drivers\ACPI.sys"));
+		}
+
+		[Fact]
 		public void EnumFilesKeepsTheExtensionsAskedFor()
 		{
 			foreach (string name in new[] { "a.lnk", "b.EXE", "c.txt" })
@@ -227,6 +238,7 @@ namespace TaskSTRun.Tests
 		public void TreePlacesEveryProcessOnce()
 		{
 			ProcessTree tree = new ProcessTree();
+			tree.Refresh();
 			List<int> pids = new List<int>();
 			Stack<ProcessTreeNode> nodes = new Stack<ProcessTreeNode>(new[] { tree.Root });
 			while (nodes.Count > 0)
