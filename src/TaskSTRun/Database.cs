@@ -173,12 +173,9 @@ namespace TaskSTRun
         /// match. An empty group returns false.
         /// </summary>
         private bool IsPartOf(string[] group, string line){
-            // The path is lowercased before expansion, so a variable such as "%SystemRoot%" is
-            // still expanded, because variable names are looked up without regard to case. The
-            // expanded text, however, keeps the case it has in the environment. The Contains check
-            // below is case-sensitive, so if that text has capitals, an entry whose letters fall
-            // inside the expanded part will not match.
-            line = Environment.ExpandEnvironmentVariables(line.ToLower());
+            // The path is lowercased after expansion, so the text that a variable such as
+            // "%SystemRoot%" expands to is lowercased too before the case-sensitive Contains below.
+            line = Environment.ExpandEnvironmentVariables(line).ToLower();
             foreach(string elem in group){
                 if(line.Contains(elem.ToLower())){ return true; }
             }

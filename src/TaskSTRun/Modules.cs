@@ -89,9 +89,13 @@ namespace TaskSTRun
 			string column = DelegatesUI.LVIGetText(listViewModules, entry[0], (int)ModuleColumns.MOD_NAME);
 			
 			// Only one IAT fill runs at a time; the earlier one is stopped so its rows do not mix
-			// with the newly selected module's.
+			// with the newly selected module's. LVEndUpdate is called here because the aborted
+			// thread may have stopped between its begin and end update calls.
 			if (IATLoad != null && IATLoad.IsAlive)
+			{
 				IATLoad.Abort();
+				DelegatesUI.LVEndUpdate(listViewIAT);
+			}
 			
 			IATLoad = new Thread(FillIAT);
             IATLoad.Start(column);
@@ -163,8 +167,10 @@ namespace TaskSTRun
 		{
 			try
             {
-				reader = new PeParser(p);
-            	reader.CheckHooks();
+				// reader is set only once the check is done, so FillIAT never sees a half-checked one.
+				PeParser checkedReader = new PeParser(p);
+            	checkedReader.CheckHooks();
+				reader = checkedReader;
 				
             	DelegatesUI.FSetTitle(this, "---  [" + p.Id.ToString() + "] " + p.ProcessName + "  --- IAT OK");
             }
@@ -330,7 +336,7 @@ namespace TaskSTRun
 	            UISorting uiSort = new UISorting();
 	            uiSort.RegisterIndex((int)ModuleColumns.MOD_NAME, UISorting.ColumnType.COL_STRING);
 	            uiSort.RegisterIndex((int)ModuleColumns.MOD_BASE_ADDR, UISorting.ColumnType.COL_HEXINTEGER);
-	            uiSort.RegisterIndex((int)ModuleColumns.MOD_ENTRY, UISorting.ColumnType.COL_STRING);
+	            uiSort.RegisterIndex((int)ModuleColumns.MOD_ENTRY, UISorting.ColumnType.COL_HEXINTEGER);
 	            uiSort.RegisterIndex((int)ModuleColumns.MOD_SIZE, UISorting.ColumnType.COL_INTEGER);
 	            uiSort.RegisterIndex((int)ModuleColumns.MOD_FILENAME, UISorting.ColumnType.COL_STRING);
 	            uiSort.RegisterIndex((int)ModuleColumns.MOD_COMPANY, UISorting.ColumnType.COL_STRING);

@@ -184,7 +184,11 @@ namespace TaskSTRun
 			TreeNode[] nodes = DelegatesUI.TVSearch(tv, p.Id.ToString(), true);
 			if(nodes.Length > 0) {
 				// Removing a node also removes its child nodes, so the children of an ended
-				// process drop out of the tree.
+				// process first move to the top of the tree, where processes without a parent go.
+				foreach(TreeNode child in nodes[0].Nodes.Cast<TreeNode>().ToArray()) {
+					DelegatesUI.TNRemove(tv, child);
+					DelegatesUI.TVAddNode(tv, child);
+				}
 				DelegatesUI.TNRemove(tv, nodes[0]);
 			}
 		}
@@ -224,8 +228,8 @@ namespace TaskSTRun
 			}
 			try {
 				Process parent = ProcessParent.Get(process);
-				item.SubItems.Add(parent.Id.ToString());
-				item.SubItems.Add(parent.ProcessName.ToString());
+				// Both are read before either is added, so a parent that exits meanwhile adds none.
+				item.SubItems.AddRange(new string[] { parent.Id.ToString(), parent.ProcessName.ToString() });
 			}
 			catch(Exception) {
 				item.SubItems.Add("--");

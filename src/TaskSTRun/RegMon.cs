@@ -138,8 +138,7 @@ namespace TaskSTRun
 					// A PID that is not numeric, a process that has exited, or a main module that
 					// cannot be read throws here. The catch below skips only that PID and the loop
 					// moves on.
-					Process p = Process.GetProcessById(Convert.ToInt32(PID));
-					
+					using (Process p = Process.GetProcessById(Convert.ToInt32(PID)))
 					if (p != null)
 					{
 						string MainModuleFilePath = p.MainModule.FileName;

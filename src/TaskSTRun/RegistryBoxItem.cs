@@ -104,7 +104,7 @@ namespace TaskSTRun
 						{
 							newValue = GetProgFileFolderByRootPattern("opera", "opera.exe");
 						}
-						if (!string.IsNullOrEmpty(path))
+						if (!string.IsNullOrEmpty(newValue))
 							ri.SetValue(this.type, "\"" + newValue + "\"");
 					}else{
 						// Other open commands get the default that runs the opened file with its

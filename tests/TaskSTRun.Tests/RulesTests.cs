@@ -43,6 +43,9 @@ namespace TaskSTRun.Tests
 		public void SystemRootPathsMatchTheWindowsFolder()
 		{
 			Assert.Equal(Color.Green, db.GetColorByPath(@"\SystemRoot\System32\DRIVERS\tcpip.sys"));
+			// GetColorByPath lowercases the path first, and Mono looks variable names up by case
+			Environment.SetEnvironmentVariable("systemroot", @"C:\WINDOWS");
+			Assert.Equal(Color.Green, db.GetColorByPath(@"%SystemRoot%\System32\DRIVERS\tcpip.sys"));
 		}
 	}
 
