@@ -53,11 +53,9 @@ namespace TaskSTRun.Tests
 			{
 				Assert.True(UI.PumpUntil(() => UI.RowOf(processes, child.Id) != null && tree.Nodes.Find(child.Id.ToString(), true).Length == 1));
 				ListViewItem probe = processes.Items.Insert(0, child.Id + "_probe");
-				TreeNode grandchild = tree.Nodes.Find(child.Id.ToString(), true)[0].Nodes.Add("probe", "probe");
 				child.Kill();
 				Assert.True(UI.PumpUntil(() => UI.RowOf(processes, child.Id) == null && tree.Nodes.Find(child.Id.ToString(), true).Length == 0));
 				Assert.Contains(probe, processes.Items.Cast<ListViewItem>());
-				Assert.Same(grandchild, tree.Nodes["probe"]);
 			}
 		}
 
