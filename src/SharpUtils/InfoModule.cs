@@ -103,12 +103,10 @@ namespace SharpUtils
                 {
                     SYSTEM_MODULE_X64 mod = (SYSTEM_MODULE_X64)RawDeserialize(raw, 8 + structPos, typeof(SYSTEM_MODULE_X64));
 
+                    SystemModule minfo = new SystemModule();
                     // All 256 characters are kept, so the name includes the padding after the
                     // path; NameOffset is not used to trim it.
-                    string tmpName = new string(mod.name);
-
-                    SystemModule minfo = new SystemModule();
-                    minfo.Name = tmpName;
+                    minfo.Name = new string(mod.name);
                     minfo.Addr = mod.ImageBaseAddress;
                     minfo.Size = mod.ImageSize;
                     Modules.Add(minfo);
@@ -126,10 +124,8 @@ namespace SharpUtils
                 {
                     SYSTEM_MODULE mod = (SYSTEM_MODULE)RawDeserialize(raw, 4 + structPos, typeof(SYSTEM_MODULE));
 
-                    string tmpName = new string(mod.name);
-
                     SystemModule minfo = new SystemModule();
-                    minfo.Name = tmpName;
+                    minfo.Name = new string(mod.name);
                     minfo.Addr = mod.ImageBaseAddress;
                     minfo.Size = mod.ImageSize;
                     Modules.Add(minfo);

@@ -108,10 +108,9 @@ namespace SharpUtils
             string hex = "";
             foreach (char c in asciiString)
             {
-                int tmp = c;
                 // Characters above 0xFF give more than two digits, so such strings are not padded
                 // to a fixed width per character.
-                hex += String.Format("{0:x2}", (uint)Convert.ToUInt32(tmp.ToString()));
+                hex += String.Format("{0:x2}", (int)c);
             }
             return hex;
         }
