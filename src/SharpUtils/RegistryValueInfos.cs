@@ -29,12 +29,12 @@ namespace SharpUtils
                 return false;
             }
 
-            bool b1 = (a.name == b.name);
-            bool b2 = (a.kind == b.kind);
+            bool sameName = (a.name == b.name);
+            bool sameKind = (a.kind == b.kind);
             // Data is compared by its text form, so a byte array and a string that render the same
             // count as equal.
-            bool b3 = (a.GetStringifiedData() == b.GetStringifiedData());
-            return b1 && b2 && b3;
+            bool sameData = (a.GetStringifiedData() == b.GetStringifiedData());
+            return sameName && sameKind && sameData;
         }
         public static bool operator !=(RegistryValueInfos a, RegistryValueInfos b)
         {
