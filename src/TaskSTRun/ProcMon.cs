@@ -49,7 +49,7 @@ namespace TaskSTRun
 			
 			db = new Database();
 			
-			// The 500 passed to the watcher is not explained in the code shown.
+			// The watcher polls the process list every 500 ms.
 			watcher = new SharpUtils.ProcessWatcher(OnNewProc, OnOldProc, BeforeFirstProc,
 			                                        AfterFirstProc, this, 500, true);
 		}
@@ -146,19 +146,19 @@ namespace TaskSTRun
 			
 			// add it to the tv
 			Process parent = ProcessParent.Get(p);
-			TreeNode i_tv = FillNodeWithProcess(p);
+			TreeNode node = FillNodeWithProcess(p);
 			if(parent == null) {
-				DelegatesUI.TVAddNode(tv, i_tv);
+				DelegatesUI.TVAddNode(tv, node);
 			}
 			else {
 				// Tree nodes are keyed by the pid string (Name in FillNodeWithProcess), so a
 				// searchable key is the only link to the parent node.
 				TreeNode[] nodes = DelegatesUI.TVSearch(tv, parent.Id.ToString(), true);
 				if(nodes.Length > 0) {
-					DelegatesUI.TNAddNode(tv, nodes[0], i_tv);
+					DelegatesUI.TNAddNode(tv, nodes[0], node);
 				}
 				else {
-					DelegatesUI.TVAddNode(tv, i_tv);
+					DelegatesUI.TVAddNode(tv, node);
 				}
 			}
 		}
@@ -229,7 +229,7 @@ namespace TaskSTRun
 			try {
 				Process parent = ProcessParent.Get(process);
 				// Both are read before either is added, so a parent that exits meanwhile adds none.
-				item.SubItems.AddRange(new string[] { parent.Id.ToString(), parent.ProcessName.ToString() });
+				item.SubItems.AddRange(new string[] { parent.Id.ToString(), parent.ProcessName });
 			}
 			catch(Exception) {
 				item.SubItems.Add("--");
@@ -261,21 +261,19 @@ namespace TaskSTRun
 		
 		public TreeNode FillNodeWithProcess(Process process)
 		{
-			TreeNode t = new TreeNode {
+			return new TreeNode {
 					Name = process.Id.ToString(),
 					Text = process.ProcessName,
 					ForeColor = db.GetColorByProcess(process),
 					ImageKey = process.Id.ToString(),
 					SelectedImageKey = process.Id.ToString()};
-			return t;
 		}
 		
 		public void SynchronizeViews(View view, List<string> PIDs)
 		{
 			if(view == View.VIEW_LISTVIEW) {
 				foreach(string PID in PIDs) {
-					// Column 1 holds the pid (PROC_PID), which is the text matched here.
-					ListViewItem item = DelegatesUI.LVGetItemByText(lv, 1, PID);
+					ListViewItem item = DelegatesUI.LVGetItemByText(lv, (int)ProcMonColumns.PROC_PID, PID);
 					if(item != null) {
 						DelegatesUI.LVISetSelected(lv, item);
 						DelegatesUI.LVIGiveFocus(lv, item);
