@@ -86,7 +86,7 @@ namespace TaskSTRun
 			if (entry.Count <= 0)
 				return;
 
-			string column = DelegatesUI.LVIGetText(listViewModules, entry[0], (int)ModuleColumns.MOD_NAME);
+			string moduleName = DelegatesUI.LVIGetText(listViewModules, entry[0], (int)ModuleColumns.MOD_NAME);
 			
 			// Only one IAT fill runs at a time; the earlier one is stopped so its rows do not mix
 			// with the newly selected module's. LVEndUpdate is called here because the aborted
@@ -98,7 +98,7 @@ namespace TaskSTRun
 			}
 			
 			IATLoad = new Thread(FillIAT);
-            IATLoad.Start(column);
+            IATLoad.Start(moduleName);
 		}
 				
 		/// <summary>

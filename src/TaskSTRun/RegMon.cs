@@ -418,8 +418,7 @@ namespace TaskSTRun
 				item.SubItems.Add(startup.target == null ? "" : startup.target.FullName);
 				item.SubItems.Add(RegMon.REGBOX_STARTUP);
 				item.SubItems.Add(startup.f.FullName);
-				Color backcolor = Color.LightBlue;
-				item.BackColor = backcolor;
+				item.BackColor = Color.LightBlue;
 				
 				DelegatesUI.LVAddItem(lv, item);
 			}
@@ -434,8 +433,7 @@ namespace TaskSTRun
 				item.SubItems.Add(RegMon.REGBOX_TASK);
 				item.SubItems.Add(task.t.Path);
 				
-				Color backcolor = Color.LightGreen;
-				item.BackColor = backcolor;
+				item.BackColor = Color.LightGreen;
 					
 				DelegatesUI.LVAddItem(lv, item);
 			}
