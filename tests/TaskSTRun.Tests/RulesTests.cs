@@ -14,7 +14,7 @@ using Xunit;
 namespace TaskSTRun.Tests
 {
 	/// <summary>
-	/// The rules, branches and error paths that the jobs rest on.
+	/// The rules, branches and error paths of the classes under the windows.
 	/// </summary>
 	public class DatabaseColourTests
 	{
@@ -27,7 +27,7 @@ namespace TaskSTRun.Tests
 			Assert.Equal(Color.BlueViolet, db.GetColorByPath(@"C:\Program Files\Avira\avgnt.exe"));
 			Assert.Equal(Color.Green, db.GetColorByPath(@"C:\Windows\System32\ntdll.dll"));
 			Assert.Equal(Color.SaddleBrown, db.GetColorByPath(@"C:\Users\bob\AppData\Local\x.exe"));
-			// No backslash: under Mono the Windows folder of suspExactPath is unknown (see NOTES).
+			// No backslash: under Mono the Windows folder of suspExactPath is unknown.
 			Assert.Equal(Color.Gray, db.GetColorByPath("/usr/bin/tool"));
 		}
 

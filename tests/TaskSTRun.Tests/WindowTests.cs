@@ -11,9 +11,9 @@ using Xunit;
 namespace TaskSTRun.Tests
 {
 	/// <summary>
-	/// One test a job, through the windows and classes as the program joins them.
+	/// What each window does, through the windows and classes as the program joins them.
 	/// </summary>
-	public class JobTests : IDisposable
+	public class WindowTests : IDisposable
 	{
 		private Form1 main;
 		private ListView processes;
