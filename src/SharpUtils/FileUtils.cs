@@ -90,6 +90,11 @@ namespace SharpUtils
                 // directory.
                 ntPath = @"%SystemRoot%\"+ntPath;
             }
+            else if (ntPath.StartsWith(@"\SystemRoot\", StringComparison.OrdinalIgnoreCase))
+            {
+                // So does the NT form "\SystemRoot\...", not a folder at the drive root.
+                ntPath = "%SystemRoot%" + ntPath.Substring(@"\SystemRoot".Length);
+            }
 
             string realPath;
             try

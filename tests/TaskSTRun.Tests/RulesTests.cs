@@ -205,10 +205,11 @@ namespace TaskSTRun.Tests
 		}
 
 		[Fact]
-		public void ARelativeSystem32PathLiesInTheWindowsFolder()
+		public void DriverPathsLieInTheWindowsFolder()
 		{
 			Environment.SetEnvironmentVariable("SystemRoot", @"C:\WINDOWS");
 			Assert.EndsWith(@"c:\windows\system32\drivers\acpi.sys", FileUtils.ExpandPath(@"\??\System32\drivers\ACPI.sys"));
+			Assert.EndsWith(@"c:\windows\system32\drivers\acpi.sys", FileUtils.ExpandPath(@"\SystemRoot\System32\drivers\ACPI.sys"));
 		}
 
 		[Fact]
