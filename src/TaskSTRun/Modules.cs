@@ -195,7 +195,11 @@ namespace TaskSTRun
 			if (reader == null)
 				return;
 			
-			ProcessModule module = PeParser.GetModuleByName((string)data, p);
+			// Once the process has exited its modules can no longer be read, and the list stays
+			// as it is.
+			ProcessModule module;
+			try { module = PeParser.GetModuleByName((string)data, p); }
+			catch(Exception) { return; }
 			if (module == null)
 				return;
 			

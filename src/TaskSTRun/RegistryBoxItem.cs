@@ -86,7 +86,7 @@ namespace TaskSTRun
 				{
 					if (ri.SubPath.ToLower().Contains(@"\StartMenuInternet\".ToLower()))
 					{
-						string newValue = "";
+						string newValue = "", args = "";
 						// Each browser's command is rebuilt from the executable found under
 						// Program Files; newValue stays empty when no branch matches.
 						if (target.ToLower().Contains(@"\FIREFOX.EXE\shell\open\".ToLower()))
@@ -95,8 +95,7 @@ namespace TaskSTRun
 						} else if (target.ToLower().Contains(@"\FIREFOX.EXE\shell\safemode\".ToLower()))
 						{
 							newValue = GetProgFileFolderByRootPattern("firefox", "firefox.exe");
-							if (!string.IsNullOrEmpty(path))
-								path += " -safe-mode";
+							args = " -safe-mode";
 						} else if (target.ToLower().Contains(@"\IEXPLORE.EXE\shell\open\".ToLower()))
 						{
 							newValue = GetProgFileFolderByRootPattern("internet explorer", "iexplore.exe");
@@ -105,7 +104,7 @@ namespace TaskSTRun
 							newValue = GetProgFileFolderByRootPattern("opera", "opera.exe");
 						}
 						if (!string.IsNullOrEmpty(newValue))
-							ri.SetValue(this.type, "\"" + newValue + "\"");
+							ri.SetValue(this.type, "\"" + newValue + "\"" + args);
 					}else{
 						// Other open commands get the default that runs the opened file with its
 						// arguments.
