@@ -146,8 +146,7 @@ namespace SharpUtils
 			// named "".
 			string[] list = path.Split('\\', '/');
 			if (list.Length == 0) { return null; }
-			int index = 0;
-			return TNSearchByPath(ref list, index, tv.Nodes, create_path, image_key);
+			return TNSearchByPath(ref list, 0, tv.Nodes, create_path, image_key);
 		}
 		/// <summary>
 		/// Walks one path segment per call, starting in the collection tnc. Find with false matches

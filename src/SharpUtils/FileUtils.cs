@@ -99,9 +99,7 @@ namespace SharpUtils
             string realPath;
             try
             {
-                var invalid = new string(Path.GetInvalidPathChars());
-
-                foreach (char c in invalid)
+                foreach (char c in Path.GetInvalidPathChars())
                 {
                     // Invalid characters are removed because GetFullPath would otherwise throw on
                     // them.

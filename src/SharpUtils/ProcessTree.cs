@@ -36,11 +36,9 @@ namespace SharpUtils
 	     */
         private void BuildTree()
         {
-            // This aliases the field, so the whole pass empties this.procs; once built, the list
-            // no longer holds the processes.
-            List<ProcessEx> procs = this.procs;
-            // Each sweep attaches every process whose parent node already exists; the loop repeats
-            // until all are placed. A process whose parent is not in the list goes under Root.
+            // Each sweep takes out of procs every process whose parent node already exists; the
+            // loop repeats until all are placed, so the list is empty once the tree is built. A
+            // process whose parent is not in the list goes under Root.
             while (procs.Count > 0)
             {
                 for (int i = 0; i < procs.Count; i++)

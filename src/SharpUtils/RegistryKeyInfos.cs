@@ -514,7 +514,7 @@ namespace SharpUtils
         {
             // Reads a private RegistryKey field through reflection; this depends on how the
             // framework builds that type inside.
-            return typeof(RegistryKey).GetField("hkey", ((System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)));
+            return typeof(RegistryKey).GetField("hkey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         }
         private static System.Runtime.InteropServices.SafeHandle CreateRegistrySafeHandle(System.IntPtr handle)
         {
