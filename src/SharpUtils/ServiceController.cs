@@ -83,7 +83,6 @@ namespace SharpUtils
         private string                      m_ExpandedPath;
         private SharpUtils.ServiceController[] m_DependentServices;
         private SharpUtils.ServiceController[] m_ServicesDependedOn;
-        private ServiceManager.StartEnum          i_start;
 
         public ServiceController()
             : base()
@@ -124,8 +123,7 @@ namespace SharpUtils
             // Read from the registry on each get, with no caching.
             get
             {
-                i_start = GetServiceStartMode();
-                return i_start;
+                return GetServiceStartMode();
             }
             set
             {
@@ -182,8 +180,7 @@ namespace SharpUtils
             {
                 // A missing value makes ToString throw on null, which is caught here and gives the
                 // empty string.
-                string i_path = GetServiceValue("ImagePath").ToString();
-                return ExpandEnvironmentVariables(i_path);
+                return ExpandEnvironmentVariables(GetServiceValue("ImagePath").ToString());
             }
             catch (Exception)
             {
