@@ -522,11 +522,10 @@ namespace TaskSTRun
 		{
 			RegistryKeyInfos subkeyInfos = new RegistryKeyInfos(fullpath, false);
 			if (subkeyInfos == null) return;
-			List<string> lookup = patterns == null ? null : new List<string>(patterns);
 
 			foreach(RegistryValueInfos rvis in subkeyInfos.values)
 			{
-				if (lookup == null || lookup.Contains(rvis.name, StringComparer.OrdinalIgnoreCase))
+				if (patterns == null || patterns.Contains(rvis.name, StringComparer.OrdinalIgnoreCase))
 				{					
 					ListViewItem item = new ListViewItem(subkeyInfos.rootStr, 0);
 					item.SubItems.Add(subkeyInfos.SubPath);

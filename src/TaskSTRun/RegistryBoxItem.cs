@@ -140,11 +140,11 @@ namespace TaskSTRun
 		static string GetProgFileFolderByRootPattern(string pathToFind, string exeToFind)
 		{
 			DirectoryInfo di = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
-			foreach(DirectoryInfo list in di.GetDirectories())
+			foreach(DirectoryInfo dir in di.GetDirectories())
 			{
-				if (list.FullName.ToLower().Contains(pathToFind.ToLower()))
+				if (dir.FullName.ToLower().Contains(pathToFind.ToLower()))
 				{
-					return GetBinaryPathByRootRecur(list, exeToFind);
+					return GetBinaryPathByRootRecur(dir, exeToFind);
 				}
 			}
 			return "";
@@ -164,9 +164,9 @@ namespace TaskSTRun
 				}
 			}
 			
-			foreach(DirectoryInfo list in diInit.GetDirectories())
+			foreach(DirectoryInfo dir in diInit.GetDirectories())
 			{
-				string path = GetBinaryPathByRootRecur(list, exeToFind);
+				string path = GetBinaryPathByRootRecur(dir, exeToFind);
 				if (!string.IsNullOrEmpty(path))
 					return path;
 			}
