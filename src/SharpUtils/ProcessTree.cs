@@ -17,7 +17,6 @@ namespace SharpUtils
 
         public ProcessTree()
         {
-            Root = new ProcessTreeNode();
             Refresh();
         }
         /*
